@@ -16,17 +16,17 @@ namespace LorbeRa.SoftwareUpdate2
         public string SoftName
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return softName; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { softName = value; }
         }
 
         public string ChangeLogUrl
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return changeLogUrl; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { changeLogUrl = value; }
         }
 
         /// <summary>
@@ -37,9 +37,9 @@ namespace LorbeRa.SoftwareUpdate2
         public List<UpdateFileInfo> Files
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return files; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { files = value; }
         }
 
         /// <summary>

@@ -23,18 +23,18 @@ namespace LorbeRa.SoftwareUpdate2
         public string Name
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return name; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { name = value; }
         }
 
         [XmlAttribute]
         public string Version
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return version; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { version = value; }
         }
 
         /// <summary>
@@ -45,27 +45,27 @@ namespace LorbeRa.SoftwareUpdate2
         public int Size
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default(int); }
+            get { return size; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { size = value; }
         }
 
         [XmlAttribute]
         public string LocalFilePath
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return localFilePath; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { localFilePath = value; }
         }
 
         [XmlAttribute]
         public string DownloadUrl
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return downloadUrl; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { downloadUrl = value; }
         }
 
         /// <summary>
@@ -76,27 +76,27 @@ namespace LorbeRa.SoftwareUpdate2
         public bool IsCompress
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return isCompress; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { isCompress = value; }
         }
 
         [XmlAttribute]
         public bool IsOpen
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return isOpen; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { isOpen = value; }
         }
 
         [XmlAttribute]
         public bool IsShow
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return isShow; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { isShow = value; }
         }
 
         /// <summary>

@@ -21,25 +21,32 @@ namespace LorbeRa.SoftwareUpdate2.Properties
         internal static ResourceManager ResourceManager
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get
+            {
+                if (ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new ResourceManager("LorbeRa.SoftwareUpdate2.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return (ResourceManager)resourceMan;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static CultureInfo GetCulture() { return null; }
+        internal static CultureInfo GetCulture() { return (CultureInfo)resourceCulture; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCulture(object value) { }
+        internal static void SetCulture(object value) { resourceCulture = value; }
 
         internal static Bitmap download
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return (Bitmap)ResourceManager.GetObject("download", (CultureInfo)resourceCulture); }
         }
 
         internal static Bitmap update
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return (Bitmap)ResourceManager.GetObject("update", (CultureInfo)resourceCulture); }
         }
     }
 }

@@ -12,7 +12,7 @@ namespace LorbeRa.SoftwareUpdate2.Properties
         public static Settings Default
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return defaultInstance; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
