@@ -95,7 +95,7 @@ namespace Dialogs
             titleLabel.Dock = DockStyle.Top;
             titleLabel.Height = 48;
             titleLabel.Font = new Font(Font, FontStyle.Bold);
-            titleLabel.Image = Resources.update;
+            titleLabel.Image = imageList.Images["update"];
             titleLabel.ImageAlign = ContentAlignment.MiddleLeft;
             titleLabel.Text = "Software update";
             titleLabel.TextAlign = ContentAlignment.MiddleCenter;
