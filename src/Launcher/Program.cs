@@ -21,20 +21,20 @@ namespace Launcher
                 {
                     return;
                 }
-            }
 
-            // Both start arguments are required; any further arguments are ignored.
-            if (args == null || args.Length < 2)
-            {
-                Application.Exit();
-                return;
-            }
+                // Both start arguments are required; any further arguments are ignored.
+                if (args == null || args.Length < 2)
+                {
+                    Application.Exit();
+                    return;
+                }
 
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            // The first argument is stored before Initialize receives the second.
-            UpdateManager.StartupArgument = args[0];
-            UpdateManager.Initialize(args[1]);
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                // The first argument is stored before Initialize receives the second.
+                UpdateManager.StartupArgument = args[0];
+                UpdateManager.Initialize(args[1]);
+            }
         }
     }
 }
