@@ -22,8 +22,8 @@ namespace Updater
         /// Stays an empty string until the launcher stores the first start argument here.
         /// </summary>
         public static object StartupArgument = "";
-        private static object settingValue;
-        private static object extraSettingValue;
+        private static object updateInfoAddress;
+        private static object updateInfo;
         public static object StatusMessage;
         public static object ErrorMessage = "";
         /// <summary>
@@ -45,12 +45,12 @@ namespace Updater
         public static void Initialize(object argument)
         {
             ResetStatus("");
-            settingValue = argument;
+            updateInfoAddress = argument;
             try
             {
-                SoftwareUpdateInfo info = ReadUpdateInfo((string)settingValue);
-                extraSettingValue = info;
-                string localCopy = Path.GetFileName((string)settingValue);
+                SoftwareUpdateInfo info = ReadUpdateInfo((string)updateInfoAddress);
+                updateInfo = info;
+                string localCopy = Path.GetFileName((string)updateInfoAddress);
                 List<UpdateFileInfo> installed = File.Exists(localCopy) ? ReadUpdateInfo(localCopy).Files : null;
                 List<UpdateFileInfo> updates = new List<UpdateFileInfo>();
                 foreach (UpdateFileInfo file in info.Files ?? new List<UpdateFileInfo>())
@@ -114,9 +114,9 @@ namespace Updater
                     }
                 }
 
-                using (Stream stream = File.Create(Path.GetFileName((string)settingValue)))
+                using (Stream stream = File.Create(Path.GetFileName((string)updateInfoAddress)))
                 {
-                    new XmlSerializer(typeof(SoftwareUpdateInfo)).Serialize(stream, extraSettingValue);
+                    new XmlSerializer(typeof(SoftwareUpdateInfo)).Serialize(stream, updateInfo);
                 }
                 SetStatus("The update has finished.");
             }
