@@ -100,7 +100,7 @@ namespace Updater
                     {
                         string archive = Path.GetTempFileName();
                         Download(file, archive);
-                        ListFiles(archive, Path.GetDirectoryName(target), out _);
+                        ExtractFiles(archive, Path.GetDirectoryName(target), out _);
                         File.Delete(archive);
                     }
                     else
@@ -130,7 +130,7 @@ namespace Updater
         /// The list of files comes back through the out parameter, so callers read it from there.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ListFiles(object source, object target, out List<string> files)
+        public static void ExtractFiles(object source, object target, out List<string> files)
         {
             files = new List<string>();
             using (ZipFile zip = ZipFile.Read((string)source))
